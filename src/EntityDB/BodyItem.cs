@@ -1,0 +1,13 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace EntityDB
+{
+    public class BodyItem
+    {
+        [Key]
+        public int AutoID { get; set; }
+        public int BodyID { get; set; }
+        public int BoHuyetID { get; set; }
+        public string Description { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace EntityDB
+{
+    public class LangPara
+    {
+        [Key]
+        public int AutoID { get; set; }
+        public string LangID { get; set; }
+        public string UserKey { get; set; }
+        public string Value { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace EntityDB
+{
+    public class SubBodyItem
+    {
+        [Key]
+        public int AutoID { get; set; }
+        public int SubBodyID { get; set; }
+        public int BoHuyetID { get; set; }
+        public string Description { get; set; }
+    }
+}
