@@ -78,7 +78,7 @@ namespace Business
                             subObj.Description = obj.Description;
                             // The Entry state check decides whether the sub body's own row is
                             // saved here before its items are replaced.
-                            if (entities.Entry(subObj).State == System.Data.Entity.EntityState.Modified)
+                            if (entities.Entry(subObj).State == System.Data.Entity.EntityState.Unchanged)
                             {
                                 results = true;
                             }
@@ -224,9 +224,7 @@ namespace Business
                                 {
                                     EntityDB.BodyItem it = new EntityDB.BodyItem();
                                     it.BodyID = positionBodyID;
-                                    // BoHuyetID is filled from the incoming item's AutoID, not
-                                    // from its BoHuyetID. UpdateBodyItem copies it the same way.
-                                    it.BoHuyetID = item.AutoID;
+                                    it.BoHuyetID = item.BoHuyetID;
                                     it.Description = item.Description;
                                     entities.BodyItems.Add(it);
                                 }
@@ -266,7 +264,7 @@ namespace Business
                             // Only Description is updated on the body. Gender, Type, X and Y keep
                             // their stored values.
                             info.Description = obj.Description;
-                            if (entities.Entry(info).State == System.Data.Entity.EntityState.Modified)
+                            if (entities.Entry(info).State == System.Data.Entity.EntityState.Unchanged)
                             {
                                 results = true;
                             }
@@ -296,7 +294,7 @@ namespace Business
                                     {
                                         EntityDB.BodyItem it = new EntityDB.BodyItem();
                                         it.BodyID = positionBodyID;
-                                        it.BoHuyetID = item.AutoID;
+                                        it.BoHuyetID = item.BoHuyetID;
                                         it.Description = item.Description;
                                         entities.BodyItems.Add(it);
                                     }
@@ -379,9 +377,9 @@ namespace Business
                         EntityDB.Huyet point = new EntityDB.Huyet();
                         // The new point's key is one more than the current largest AutoID, and a
                         // mirrored copy takes the next value after that, so two inserts here use
-                        // AutoID max+1 and max+2. On an empty Huyets table Max throws, the catch
-                        // logs it and an empty list is returned.
-                        int autoid = entities.Huyets.Max(d => d.AutoID);
+                        // AutoID max+1 and max+2. An empty Huyets table counts as a largest AutoID
+                        // of 0.
+                        int autoid = entities.Huyets.Max(d => (int?)d.AutoID) ?? 0;
                         point.AutoID = autoid + 1;
                         point.Position = obj.Position;
                         point.Region = obj.Region;
@@ -661,7 +659,7 @@ namespace Business
                     {
                         huyetObj.Description = obj.Description;
                         huyetObj.Name = obj.Name;
-                        if (entities.Entry(huyetObj).State == System.Data.Entity.EntityState.Modified)
+                        if (entities.Entry(huyetObj).State == System.Data.Entity.EntityState.Unchanged)
                         {
                             results = true;
                         }
@@ -834,7 +832,7 @@ namespace Business
                     if (info != null)
                     {
                         info.Value = obj.Value;
-                        if (entities.Entry(info).State == System.Data.Entity.EntityState.Modified)
+                        if (entities.Entry(info).State == System.Data.Entity.EntityState.Unchanged)
                         {
                             results = true;
                         }
