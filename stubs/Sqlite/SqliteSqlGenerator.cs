@@ -73,8 +73,6 @@ namespace Stubs.Sqlite
         {
             switch (e.ExpressionKind)
             {
-                case DbExpressionKind.Scan:
-                    return "SELECT * FROM " + Table((DbScanExpression)e);
                 case DbExpressionKind.Filter:
                     DbFilterExpression filter = (DbFilterExpression)e;
                     return String.Format("SELECT * FROM {0} WHERE {1}", From(filter.Input.Expression, filter.Input.VariableName), Sql(filter.Predicate));
