@@ -330,7 +330,7 @@ namespace Business
                                                 // so the middle part is shown.
                                                 if (start > 0)
                                                 {
-                                                    recSource = new Rectangle(0, (int)(start * ratio), 261, 453);
+                                                    recSource = new Rectangle(0, (int)(start * ratio), 261, (int)(pieceHeight * ratio));
                                                     recDes = new Rectangle(0, 0, pieceWidth, pieceHeight);
                                                 }
                                                 else
@@ -494,7 +494,7 @@ namespace Business
                                                 start = (h - pieceHeight) / 2;
                                                 if (start > 0)
                                                 {
-                                                    recSource = new Rectangle(0, (int)(start * ratio), 261, 453);
+                                                    recSource = new Rectangle(0, (int)(start * ratio), 261, (int)(pieceHeight * ratio));
                                                     recDes = new Rectangle(0, 0, pieceWidth, pieceHeight);
                                                 }
                                                 else
@@ -573,10 +573,12 @@ namespace Business
                                     {
                                         g.FillEllipse(brush, new Rectangle(4, 4, 30, 30));
 
-                                        Font font = new Font("Arial", 14, FontStyle.Bold, GraphicsUnit.Pixel);
-
-                                        SizeF sizeName = g.MeasureString(item.Number, font);
-                                        g.DrawString(item.Number, font, new SolidBrush(Color.White), 19 - sizeName.Width / 2, 22 - sizeName.Height / 2);
+                                        using (Font font = new Font("Arial", 14, FontStyle.Bold, GraphicsUnit.Pixel))
+                                        using (SolidBrush white = new SolidBrush(Color.White))
+                                        {
+                                            SizeF sizeName = g.MeasureString(item.Number, font);
+                                            g.DrawString(item.Number, font, white, 19 - sizeName.Width / 2, 22 - sizeName.Height / 2);
+                                        }
                                     }
                                     // Turning off anti-aliasing here has no effect on the image,
                                     // because g is disposed just after.
@@ -587,9 +589,10 @@ namespace Business
                                     if (g != null)
                                         ((IDisposable)g).Dispose();
                                 }
-                                // Cells are copied unscaled at their top-left corner. The per-cell
-                                // bitmap is not disposed here.
+                                // Cells are copied unscaled at their top-left corner, then the
+                                // per-cell bitmap is disposed.
                                 graphics.DrawImage(bit, startx, starty);
+                                bit.Dispose();
                             }
 
                             using (Pen pen = new Pen(Color.Black))
@@ -619,6 +622,7 @@ namespace Business
                         // This is set only when at least one point was found. Otherwise the method
                         // returns String.Empty.
                         path = Common.clsImageProcess.BitmapToBase64(bmp);
+                        bmp.Dispose();
                     }
                 }
             }

@@ -14,7 +14,7 @@ namespace Business
             {
                 using (EntityDB.DCDBEntities db = new EntityDB.DCDBEntities())
                 {
-                    var user = db.Users.FirstOrDefault(d => d.UserName == username && d.Password == password);
+                    var user = db.Users.FirstOrDefault(d => d.UserName == username && d.Password == password && d.Active == 1.ToString());
                     result = user != null;
                     if (result)
                     {

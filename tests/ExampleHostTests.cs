@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Entity;
 using Xunit;
 
 namespace Business.Tests
@@ -28,10 +29,13 @@ namespace Business.Tests
         }
 
         [Fact]
-        public void SignInSetsTheAuthCookieOnlyForTheRightPassword()
+        public void SignInSetsTheAuthCookieOnlyForTheRightPasswordOfAnActiveUser()
         {
             Assert.Equal("sign-in: accepted, isAdmin: 0, cookie: .ASPXAUTH\n", host.Process(new[] { "user", "lan", "secret" }));
             Assert.Equal("sign-in: refused, isAdmin: , cookie: none\n", host.Process(new[] { "user", "lan", "wrong" }));
+
+            UserProvider.AddUser(new UsersEntity { UserName = "old", Password = "secret", Active = "0", Admin = "0" });
+            Assert.Equal("sign-in: refused, isAdmin: , cookie: none\n", host.Process(new[] { "user", "old", "secret" }));
         }
 
         [Fact]
