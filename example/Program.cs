@@ -8,7 +8,7 @@ namespace Example
 {
     /// <summary>
     /// The library's example: hosts ASP.NET in-process on the web root above bin/ and sends it one
-    /// request, whose handler (JobHandler) calls the library on the command line's words.
+    /// request, whose handler (CommandHandler) calls the library on the command line's words.
     /// </summary>
     public class Program
     {

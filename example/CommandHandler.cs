@@ -14,7 +14,7 @@ namespace Example
     /// Calls the library inside the request, on the words the command line gave:
     /// "user NAME PASSWORD" or "group NAME REGION:XREAL:YREAL:NUMBER ...".
     /// </summary>
-    public class JobHandler : IHttpHandler
+    public class CommandHandler : IHttpHandler
     {
         public bool IsReusable
         {
