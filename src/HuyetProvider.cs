@@ -127,17 +127,17 @@ namespace Business
                                 int index = 0;
                                 foreach (var item in lstLink)
                                 {
-                                    Entity.GroupHuyetLinkEntity hhEty = new Entity.GroupHuyetLinkEntity();
-                                    hhEty.Description = item.Description;
-                                    hhEty.Frame = item.Frame;
-                                    hhEty.GroupID = item.GroupID;
-                                    hhEty.Link = item.Link;
-                                    hhEty.LinkID = item.LinkID;
+                                    Entity.GroupHuyetLinkEntity linkEty = new Entity.GroupHuyetLinkEntity();
+                                    linkEty.Description = item.Description;
+                                    linkEty.Frame = item.Frame;
+                                    linkEty.GroupID = item.GroupID;
+                                    linkEty.Link = item.Link;
+                                    linkEty.LinkID = item.LinkID;
 
                                     index++;
-                                    hhEty.Index = index;
+                                    linkEty.Index = index;
 
-                                    objGroup.Links.Add(hhEty);
+                                    objGroup.Links.Add(linkEty);
                                 }
                             }
                             lst.Add(objGroup);
@@ -248,17 +248,17 @@ namespace Business
                         int total = lstPoint.Count;
                         // This tolerance keeps a perfect square from being rounded up to the next
                         // grid size because of floating-point error in Math.Sqrt.
-                        double check = 0.001f;
+                        double tolerance = 0.001f;
 
-                        double ctmp = Math.Sqrt(total);
-                        double ctmpf = Math.Floor(ctmp);
-                        if (ctmp - ctmpf <= check)
+                        double root = Math.Sqrt(total);
+                        double rootFloor = Math.Floor(root);
+                        if (root - rootFloor <= tolerance)
                         {
-                            row = col = (int)Math.Floor(ctmp);
+                            row = col = (int)Math.Floor(root);
                         }
                         else
                         {
-                            row = col = (int)Math.Floor(ctmp) + 1;
+                            row = col = (int)Math.Floor(root) + 1;
                         }
 
                         // Cell sizes use integer division. For a 3x3 grid that gives 200x266, so
@@ -587,7 +587,7 @@ namespace Business
                                 finally
                                 {
                                     if (g != null)
-                                        ((IDisposable)g).Dispose();
+                                        g.Dispose();
                                 }
                                 // Cells are copied unscaled at their top-left corner, then the
                                 // per-cell bitmap is disposed.
