@@ -17,8 +17,7 @@ namespace Business
 
                     if (lst != null && lst.Count > 0) //> 0 thì gán dữ liệu
                     {
-                        EntityDB.LangPara entity = new EntityDB.LangPara();
-                        entity = lst.FirstOrDefault(d => d.UserKey == "Key_Close");
+                        EntityDB.LangPara entity = lst.FirstOrDefault(d => d.UserKey == "Key_Close");
                         obj.Key_Close = new Entity.LangParaEntity() { AutoID = entity.AutoID, LangID = entity.LangID, UserKey = entity.UserKey, Value = entity.Value, };
 
                         entity = lst.FirstOrDefault(d => d.UserKey == "Key_BodyPointInfomation");
@@ -98,8 +97,7 @@ namespace Business
 
                     if (lst != null && lst.Count > 0) //> 0 thì gán dữ liệu
                     {
-                        EntityDB.LangPara entity = new EntityDB.LangPara();
-                        entity = lst.FirstOrDefault(d => d.UserKey == "Key_PleaseSignIn");
+                        EntityDB.LangPara entity = lst.FirstOrDefault(d => d.UserKey == "Key_PleaseSignIn");
                         obj.Key_PleaseSignIn = new Entity.LangParaEntity() { AutoID = entity.AutoID, LangID = entity.LangID, UserKey = entity.UserKey, Value = entity.Value, };
 
                         entity = lst.FirstOrDefault(d => d.UserKey == "Key_Language");
