@@ -276,10 +276,10 @@ namespace Business
                             {
                                 // All items of the body are deleted and saved before the new ones
                                 // are added, so a failure in between leaves the body empty.
-                                var bodies = entities.BodyItems.Where(d => d.BodyID == positionID);
-                                if (bodies.Any())
+                                var items = entities.BodyItems.Where(d => d.BodyID == positionID);
+                                if (items.Any())
                                 {
-                                    foreach (EntityDB.BodyItem item in bodies)
+                                    foreach (EntityDB.BodyItem item in items)
                                     {
                                         entities.BodyItems.Remove(item);
                                     }
